@@ -1,0 +1,11 @@
+using System;
+
+namespace TORRIREX.Events
+{
+	/// <summary>
+	/// Marker type for payload-free events.
+	/// </summary>
+	public class Void
+	{
+	}
+}
