@@ -65,9 +65,9 @@ namespace UnityEngine
 
 		public Transform transform { get; }
 
-		public bool activeSelf { get; private set; } = true;
+		internal bool activeSelf { get; private set; } = true;
 
-		public bool activeInHierarchy => activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
+		internal bool activeInHierarchy => activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 
 		public Scene scene => transform.parent == null ? rootScene : transform.parent.gameObject.scene;
 
@@ -114,9 +114,10 @@ namespace UnityEngine
 		}
 
 		/// <summary>
-		/// Calls the method of that name, with the value, on every script of this object.
+		/// Calls the method of that name on every script of this object, with the value when it
+		/// takes one.
 		/// </summary>
-		public void SendMessage(string methodName, object value)
+		public void SendMessage(string methodName, object value = null)
 		{
 			foreach (var component in components.ToArray())
 			{
@@ -264,17 +265,17 @@ namespace UnityEngine
 		}
 
 		/// <summary>
-		/// Finds the callback by name and argument count, private ones and those of base classes
-		/// included, as the engine does.
+		/// Finds the callback by name, private ones and those of base classes included, as the
+		/// engine does, and passes the value when it takes a parameter.
 		/// </summary>
-		internal void Call(string method, params object[] args)
+		internal void Call(string method, object value = null)
 		{
 			for (var type = GetType(); type != typeof(MonoBehaviour); type = type.BaseType)
 			{
 				foreach (var candidate in type.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
-					if (candidate.Name != method || candidate.GetParameters().Length != args.Length) continue;
-					candidate.Invoke(this, BindingFlags.DoNotWrapExceptions, null, args, null);
+					if (candidate.Name != method) continue;
+					candidate.Invoke(this, BindingFlags.DoNotWrapExceptions, null, candidate.GetParameters().Length == 0 ? null : new[] { value }, null);
 					return;
 				}
 			}
