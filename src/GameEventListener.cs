@@ -78,8 +78,8 @@ namespace TORRIREX.Events
 			if (!canTriggerEvent(context, payload)) return stop;
 			for (var i = 0; i < scriptDelegates.Count; i++)
 			{
-				// The short-circuit || stops calling later delegates once one returns true.
-				stop = stop || scriptDelegates[i].Invoke(context, payload);
+				// Every delegate runs; any one of them returning true stops propagation.
+				stop |= scriptDelegates[i].Invoke(context, payload);
 			}
 
 			//Invoke Inspector hooked Events
@@ -111,13 +111,11 @@ namespace TORRIREX.Events
 
 		private void OnDisable()
 		{
-			// With no event assigned this returns early and skips cache removal, so the stale
-			// cache entry remains until OnDestroy.
+			RemoveGameObjectFromCache();
 			if (gameEvent == null)
 				return;
 
 			gameEvent.UnregisterListener(this);
-			RemoveGameObjectFromCache();
 		}
 		
 		protected void OnDestroy()

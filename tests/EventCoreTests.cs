@@ -196,6 +196,46 @@ namespace TORRIREX.Events.Tests
 		}
 
 		[Fact]
+		public void DisablingAListenerWithNoEventTakesItOutOfTheCache()
+		{
+			var asset = Asset<IntegerGameEvent>();
+			var go = new GameObject("late");
+			var listener = go.AddComponent<IntegerGameEventListener>();
+			listener.enabled = false;
+			listener.enabled = true;
+			var heard = Hear(listener, asset);
+
+			asset.Raise(listener, EventScope.GameObject, 5, go);
+
+			Assert.Equal(new[] { 5 }, heard);
+		}
+
+		[Fact]
+		public void EveryDelegateOfAListenerRunsWhenOneStopsPropagation()
+		{
+			var asset = Asset<IntegerGameEvent>();
+			var parent = new GameObject("parent");
+			var child = Child("child", parent);
+			var heardByParent = Hear(parent.AddComponent<IntegerGameEventListener>(), asset);
+			var calls = new List<string>();
+			asset.AddListener(child, (context, payload) =>
+			{
+				calls.Add("stops");
+				return true;
+			});
+			asset.AddListener(child, (context, payload) =>
+			{
+				calls.Add("second");
+				return false;
+			});
+
+			asset.Raise(null, EventScope.Parents, 1, child);
+
+			Assert.Equal(new[] { "stops", "second" }, calls);
+			Assert.Empty(heardByParent);
+		}
+
+		[Fact]
 		public void TriggerRaisesAsSenderAndAnchorOnCallsAndCallbacks()
 		{
 			var asset = Asset<IntegerGameEvent>();
