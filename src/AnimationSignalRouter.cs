@@ -18,12 +18,11 @@ public class AnimationSignalRouter : MonoBehaviour, INotificationReceiver
 
 	private void Awake()
 	{
-		// The lookup also runs when the director is found, so the warning is logged whenever none
-		// was assigned in the inspector.
+		// The warning is logged only when no director is assigned or found above.
 		if (director == null)
 		{
 			director = FindComponentInAncestors();
-			Debug.LogWarning("The router wont be able to resolve the anchor of the signals because the director is null.");
+			if (director == null) Debug.LogWarning("The router wont be able to resolve the anchor of the signals because the director is null.");
 		}
 	}
 

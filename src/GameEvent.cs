@@ -15,8 +15,7 @@ namespace TORRIREX.Events
 		// The list of listeners that this event will notify if it is raised.
 		private readonly List<IEventListener<GameEvent<T>, T>> eventListeners = new List<IEventListener<GameEvent<T>, T>>();
 		/// <summary>
-		/// Shared scratch list reused by Raise and getListener to avoid allocating; a listener that
-		/// raises the same event again during a scoped raise clears it mid-loop.
+		/// Scratch list reused by getListener to avoid allocating.
 		/// </summary>
 		private readonly List<IEventListener<GameEvent<T>, T>> listenerBuffer = new List<IEventListener<GameEvent<T>, T>>(5);
 
@@ -69,35 +68,40 @@ namespace TORRIREX.Events
 			switch (scope)
 			{
 				case EventScope.Global:
-					// Iterating backwards lets a listener unregister itself during the callback
-					// without skipping the others. The return value is ignored, so Global and
-					// Scene ignore stop propagation.
-					for (var i = eventListeners.Count - 1; i >= 0; i--)
+					// Iterating backwards over the listeners registered when the raise began, skipping
+					// those unregistered since, lets a listener unregister itself or others during the
+					// callback. The return value is ignored, so Global and Scene ignore stop propagation.
+					var registered = eventListeners.ToArray();
+					for (var i = registered.Length - 1; i >= 0; i--)
 					{
-						RaiseOnListener(eventListeners[i], ctx, payload);
+						if (!eventListeners.Contains(registered[i])) continue;
+						RaiseOnListener(registered[i], ctx, payload);
 					}
 					break;
 				case EventScope.Scene:
 					// The scene comes from the anchor, then the sender, then the active scene when
 					// both are null.
 					var scene = scopeAnchor == null ? (sender == null ? SceneManager.GetActiveScene() : sender.gameObject.scene) : scopeAnchor.scene;
-					for (var i = eventListeners.Count - 1; i >= 0; i--)
+					registered = eventListeners.ToArray();
+					for (var i = registered.Length - 1; i >= 0; i--)
 					{
-						if (eventListeners[i].getGameObject().scene != scene) continue;
-						RaiseOnListener(eventListeners[i], ctx, payload);
+						if (!eventListeners.Contains(registered[i]) || registered[i].getGameObject().scene != scene) continue;
+						RaiseOnListener(registered[i], ctx, payload);
 					}
 					break;
 				default:
 					// Hierarchy scopes need a sender or an anchor; with both null this throws.
 					var anchor = scopeAnchor == null ? sender.gameObject : scopeAnchor;
-					listenerBuffer.Clear();
+					// Each raise collects into its own list, so a listener that adds, removes or raises
+					// during the walk does not change it.
+					var listeners = new List<IEventListener<GameEvent<T>, T>>();
 					// Listeners are collected in hierarchy order (anchor first, then parents or
 					// children), and the first one that asks to stop ends the walk.
-					GameEventListener<T, GameEvent<T>>.IncludeAllMonoBehavioursFrom(anchor, scope, listenerBuffer, getComponentCache());
-					for (var i = 0; i < listenerBuffer.Count; i++)
+					GameEventListener<T, GameEvent<T>>.IncludeAllMonoBehavioursFrom(anchor, scope, listeners, getComponentCache());
+					for (var i = 0; i < listeners.Count; i++)
 					{
-						if (listenerBuffer[i].getGameEvent() != this) continue; //A GameObject can have multiple listeners of different events
-						if (RaiseOnListener(listenerBuffer[i], ctx, payload)) break; //Stop Propagation
+						if (listeners[i].getGameEvent() != this) continue; //A GameObject can have multiple listeners of different events
+						if (RaiseOnListener(listeners[i], ctx, payload)) break; //Stop Propagation
 					}
 					break;
 			}

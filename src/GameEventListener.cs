@@ -102,6 +102,8 @@ namespace TORRIREX.Events
 		{
 			if (lastGameEvent != null)
 				lastGameEvent.UnregisterListener(this);
+			// Remembers the registered event, so an inspector change can unregister from it.
+			lastGameEvent = gameEvent;
 
 			if (gameEvent == null)
 				return;

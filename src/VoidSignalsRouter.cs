@@ -21,7 +21,7 @@ public class VoidSignalRouter : MonoBehaviour, INotificationReceiver
 		if (director == null)
 		{
 			director = FindComponentInAncestors();
-			Debug.LogWarning("The router wont be able to resolve the anchor of the signals because the director is null.");
+			if (director == null) Debug.LogWarning("The router wont be able to resolve the anchor of the signals because the director is null.");
 		}
 	}
 

@@ -97,6 +97,13 @@ namespace TORRIREX.Events.Tests
 			listeners["a1"].StopPropagation = false;
 			asset.AddListener(a1x, (context, payload) => true);
 			Assert.Equal(new[] { "a", "a1", "a1x" }, Walk(EventScope.Descendants, a));
+			// A listener raising the event again mid-walk leaves the rest of the walk to run.
+			asset.AddListener(a, (context, payload) =>
+			{
+				asset.Raise(null, EventScope.GameObject, 1, listeners["b"].gameObject);
+				return false;
+			});
+			Assert.Equal(new[] { "b", "a", "a1", "a1x" }, Walk(EventScope.Descendants, a));
 		}
 
 		[Fact]
@@ -193,6 +200,22 @@ namespace TORRIREX.Events.Tests
 			asset.Raise(9);
 
 			Assert.Equal(new[] { 1, 4, 6, 8 }, heard);
+
+			// A listener that deactivates two others during a raise is heard once, and they are not.
+			var quit = Asset<IntegerGameEvent>();
+			var order = new List<string>();
+			var hud = new GameObject("hud");
+			Hear(Child("score", hud).AddComponent<IntegerGameEventListener>(), quit, order);
+			Hear(Child("lives", hud).AddComponent<IntegerGameEventListener>(), quit, order);
+			var menu = new GameObject("menu").AddComponent<IntegerGameEventListener>();
+			Hear(menu, quit, order);
+			quit.AddListener(menu, (context, payload) =>
+			{
+				hud.SetActive(false);
+				return false;
+			});
+			quit.Raise(0);
+			Assert.Equal(new[] { "menu" }, order);
 		}
 
 		[Fact]
