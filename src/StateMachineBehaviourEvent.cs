@@ -17,12 +17,12 @@ namespace TORRIREX.Events
 		public override void OnStateEnter(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
 		{
 			// Enter events get time 0, whatever the state's progress.
-			for (int i = 0; i < this.OnEnter.Count; i++)
+			for (int i = 0; i < OnEnter.Count; i++)
 			{
-				SMBAnimationEvent smbanimationEvent = this.OnEnter[i];
+				SMBAnimationEvent smbanimationEvent = OnEnter[i];
 				if (!smbanimationEvent.Mute && smbanimationEvent.Event != null)
 				{
-					this.TriggerEvent(smbanimationEvent, animator, 0f);
+					TriggerEvent(smbanimationEvent, animator, 0f);
 				}
 			}
 		}
@@ -36,7 +36,7 @@ namespace TORRIREX.Events
 				SMBTimedAnimationEvent smbtimedAnimationEvent = OnUpdate[i];
 				// AlwaysTrigger entries missed during updates still fire on exit, once if never
 				// fired or again after another loop.
-				if (!smbtimedAnimationEvent.Mute && !(smbtimedAnimationEvent.Event == null) && smbtimedAnimationEvent.AlwaysTrigger && (smbtimedAnimationEvent.triggered == 0f || (smbtimedAnimationEvent.RepeatOnLoop && smbtimedAnimationEvent.triggered < stateInfo.normalizedTime)))
+				if (!smbtimedAnimationEvent.Mute && smbtimedAnimationEvent.Event != null && smbtimedAnimationEvent.AlwaysTrigger && (smbtimedAnimationEvent.triggered == 0f || (smbtimedAnimationEvent.RepeatOnLoop && smbtimedAnimationEvent.triggered < stateInfo.normalizedTime)))
 				{
 					TriggerEvent(smbtimedAnimationEvent, animator, time);
 				}
@@ -58,24 +58,24 @@ namespace TORRIREX.Events
 		{
 			// triggered counts how often the entry has fired; while its value is below
 			// normalizedTime another loop has begun.
-			for (int i = 0; i < this.OnUpdate.Count; i++)
+			for (int i = 0; i < OnUpdate.Count; i++)
 			{
-				SMBTimedAnimationEvent smbtimedAnimationEvent = this.OnUpdate[i];
-				if (!smbtimedAnimationEvent.Mute && !(smbtimedAnimationEvent.Event == null) && (smbtimedAnimationEvent.triggered == 0f || (smbtimedAnimationEvent.RepeatOnLoop && smbtimedAnimationEvent.triggered < stateInfo.normalizedTime)))
+				SMBTimedAnimationEvent smbtimedAnimationEvent = OnUpdate[i];
+				if (!smbtimedAnimationEvent.Mute && smbtimedAnimationEvent.Event != null && (smbtimedAnimationEvent.triggered == 0f || (smbtimedAnimationEvent.RepeatOnLoop && smbtimedAnimationEvent.triggered < stateInfo.normalizedTime)))
 				{
 					float time = stateInfo.normalizedTime * stateInfo.length;
-					if (smbtimedAnimationEvent.TimeValue == TORRIREX.Events.TimeValue.Normalized)
+					if (smbtimedAnimationEvent.TimeValue == TimeValue.Normalized)
 					{
 						// The threshold moves one loop per firing: at 0.3, the second firing needs
 						// normalized time above 1.3.
 						if (smbtimedAnimationEvent.NormalizedTime + smbtimedAnimationEvent.triggered < stateInfo.normalizedTime)
 						{
-							this.TriggerEvent(smbtimedAnimationEvent, animator, time);
+							TriggerEvent(smbtimedAnimationEvent, animator, time);
 						}
 					}
 					else if (smbtimedAnimationEvent.Time + smbtimedAnimationEvent.triggered * stateInfo.length < time)
 					{
-						this.TriggerEvent(smbtimedAnimationEvent, animator, time);
+						TriggerEvent(smbtimedAnimationEvent, animator, time);
 					}
 				}
 			}
