@@ -19,6 +19,6 @@ namespace TORRIREX.Events
 
 		public Collider2D other;
 
-		public Rigidbody2DInteraction.Interaction interaction;
+		public Interaction interaction;
 	}
 }

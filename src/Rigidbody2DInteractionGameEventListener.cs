@@ -14,12 +14,12 @@ namespace TORRIREX.Events
 		/// <summary>
 		/// Defaults to collisions only, so triggers are ignored unless changed.
 		/// </summary>
-		public Rigidbody2DInteractionGameEventListener.InteractionType allowedInteractionType = Rigidbody2DInteractionGameEventListener.InteractionType.Collision;
+		public InteractionType allowedInteractionType = InteractionType.Collision;
 
 		/// <summary>
 		/// Defaults to Enter as the first enum member.
 		/// </summary>
-		public Rigidbody2DInteractionGameEventListener.InteractionAction allowedInteractionAction;
+		public InteractionAction allowedInteractionAction;
 
 		/// <summary>
 		/// Both filters must pass; a collision exit fails a Collision and Enter listener.
@@ -27,9 +27,9 @@ namespace TORRIREX.Events
 		public override bool canTriggerEvent(Context context, Rigidbody2DInteraction payload)
 		{
 			// A payload counts as a trigger whenever isCollision is false.
-			bool flag = this.allowedInteractionType == Rigidbody2DInteractionGameEventListener.InteractionType.TriggerAndCollision || (this.allowedInteractionType == Rigidbody2DInteractionGameEventListener.InteractionType.Collision && payload.isCollision) || (this.allowedInteractionType == Rigidbody2DInteractionGameEventListener.InteractionType.Trigger && !payload.isCollision);
-			bool flag2 = this.allowedInteractionAction == Rigidbody2DInteractionGameEventListener.InteractionAction.EnterAndExit || (this.allowedInteractionAction == Rigidbody2DInteractionGameEventListener.InteractionAction.Enter && payload.interaction == Rigidbody2DInteraction.Interaction.enter) || (this.allowedInteractionAction == Rigidbody2DInteractionGameEventListener.InteractionAction.Exit && payload.interaction == Rigidbody2DInteraction.Interaction.exit);
-			return flag && flag2;
+			bool typeAllowed = allowedInteractionType == InteractionType.TriggerAndCollision || (allowedInteractionType == InteractionType.Collision && payload.isCollision) || (allowedInteractionType == InteractionType.Trigger && !payload.isCollision);
+			bool actionAllowed = allowedInteractionAction == InteractionAction.EnterAndExit || (allowedInteractionAction == InteractionAction.Enter && payload.interaction == Rigidbody2DInteraction.Interaction.enter) || (allowedInteractionAction == InteractionAction.Exit && payload.interaction == Rigidbody2DInteraction.Interaction.exit);
+			return typeAllowed && actionAllowed;
 		}
 
 		protected override void InvokeUnityEventResponse(Context context, Rigidbody2DInteraction payload)
