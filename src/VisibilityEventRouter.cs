@@ -17,7 +17,7 @@ namespace TORRIREX.Events
 				{
 					renderer = m_renderer,
 					visible = true
-				}, base.gameObject);
+				}, gameObject);
 			}
 		}
 
@@ -29,7 +29,7 @@ namespace TORRIREX.Events
 				{
 					renderer = m_renderer,
 					visible = false
-				}, base.gameObject);
+				}, gameObject);
 			}
 		}
 
@@ -38,7 +38,7 @@ namespace TORRIREX.Events
 		/// </summary>
 		private void OnEnable()
 		{
-			m_renderer = base.GetComponent<Renderer>();
+			m_renderer = GetComponent<Renderer>();
 		}
 
 		public RendererVisibilityGameEvent VisibilityEvent;
