@@ -66,7 +66,6 @@ public class AnimationSignalRouter : MonoBehaviour, INotificationReceiver
 		}
 		// A null anchor makes Raise fall back to the sender, this router, for scoped propagation.
 		GameObject anchor = table == null ? null : signal.anchor.Resolve(table);
-		if (signal is not AnimationSignal) return;
 		signal.gameEvent?.Raise(this, signal.scope, new AnimationEvent()
 		{
 			floatParameter = signal.floatParameter,

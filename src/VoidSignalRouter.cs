@@ -64,7 +64,6 @@ public class VoidSignalRouter : MonoBehaviour, INotificationReceiver
 			table = director.playableGraph.GetResolver();
 		}
 		GameObject anchor = table == null ? null : signal.anchor.Resolve(table);
-		if (signal is not VoidSignal) return;
 		// A null gameEvent on the marker is skipped silently.
 		signal.gameEvent?.Raise(this, signal.scope, anchor);
 	}
