@@ -198,9 +198,7 @@ namespace TORRIREX.Events
 				found = listenerBuffer[i];
 				break;
 			}
-			// Uses a non-short-circuit &, which gives the same result here since both operands are
-			// plain bools.
-			if (found == null & addIfNotPresent)
+			if (found == null && addIfNotPresent)
 			{
 				found = addComponentTo(gameObject);
 				// Assigning the event registers the new listener, because OnEnable ran inside
