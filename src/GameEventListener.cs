@@ -160,12 +160,11 @@ namespace TORRIREX.Events
 		{
 			// A null or destroyed anchor adds nothing.
 			if (anchor == null) return;
-			GameObject anchorGO = anchor;
-			Transform anchorTransform = anchorGO.transform;
+			Transform anchorTransform = anchor.transform;
 			switch (scope)
 			{
 				case EventScope.GameObject:
-					if (cache.TryGetValue(anchorGO.GetInstanceID(), out var value))
+					if (cache.TryGetValue(anchor.GetInstanceID(), out var value))
 					{
 						for (var i = 0; i < value.Count; i++)
 						{
@@ -176,7 +175,7 @@ namespace TORRIREX.Events
 				case EventScope.Parents:
 					// The anchor is included before its ancestors, so propagation runs from the
 					// anchor upward.
-					GameEventListener<T, E>.IncludeAllMonoBehavioursFrom(anchorGO, EventScope.GameObject, behaviourList, cache);
+					GameEventListener<T, E>.IncludeAllMonoBehavioursFrom(anchor, EventScope.GameObject, behaviourList, cache);
 					Transform parent = anchorTransform.parent;
 					while (parent != null)
 					{
@@ -187,7 +186,7 @@ namespace TORRIREX.Events
 				// Anchor plus direct children only; Descendants recurses for the full subtree in
 				// depth-first order.
 				case EventScope.Childs:
-					GameEventListener<T, E>.IncludeAllMonoBehavioursFrom(anchorGO, EventScope.GameObject, behaviourList, cache);
+					GameEventListener<T, E>.IncludeAllMonoBehavioursFrom(anchor, EventScope.GameObject, behaviourList, cache);
 					int childCount = anchorTransform.childCount;
 					for (var i = 0; i < childCount; i++)
 					{
@@ -195,7 +194,7 @@ namespace TORRIREX.Events
 					}
 					break;
 				case EventScope.Descendants:
-					GameEventListener<T, E>.IncludeAllMonoBehavioursFrom(anchorGO, EventScope.GameObject, behaviourList, cache);
+					GameEventListener<T, E>.IncludeAllMonoBehavioursFrom(anchor, EventScope.GameObject, behaviourList, cache);
 					childCount = anchorTransform.childCount;
 					for (var i = 0; i < childCount; i++)
 					{
@@ -219,7 +218,7 @@ namespace TORRIREX.Events
 				// Unlike Silbings, this includes the anchor first. Siblings are added shallowly,
 				// and only the anchor's own subtree is included in full.
 				case EventScope.SiblingsAndDescendants:
-					GameEventListener<T, E>.IncludeAllMonoBehavioursFrom(anchorGO, EventScope.GameObject, behaviourList, cache);
+					GameEventListener<T, E>.IncludeAllMonoBehavioursFrom(anchor, EventScope.GameObject, behaviourList, cache);
 					if (anchorTransform.parent != null)
 					{
 						Transform p = anchorTransform.parent;
